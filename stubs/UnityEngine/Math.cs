@@ -150,7 +150,7 @@ namespace UnityEngine
         static float Grados(double radianes)
         {
             float g = (float)(radianes * 180.0 / Math.PI);
-            return g < 0 ? g + 360 : g;
+            return g < 0 ? g + 360 : g + 0f;
         }
 
         public static Quaternion operator *(Quaternion a, Quaternion b)

@@ -201,6 +201,11 @@ namespace UnityEngine
             return components.OfType<T>().FirstOrDefault();
         }
 
+        public T[] GetComponents<T>()
+        {
+            return components.OfType<T>().ToArray();
+        }
+
         public static GameObject Find(string name)
         {
             return Engine.objetos.FirstOrDefault(g => g.name == name && !g.Es_Asset && g.activeInHierarchy);

@@ -24,6 +24,10 @@ public class Buttons_Limitations : MonoBehaviour
 		}
 	}
 
+	public void Bloqueo_Boton()
+	{
+		StartCoroutine(Animacion_Bloqueo());
+	}
 
 
 
