@@ -119,9 +119,7 @@ namespace UnityEngine
 
     public struct JointSpring
     {
-        public float spring;
         public float damper;
-        public float targetPosition;
     }
 
     public class HingeJoint : Component
@@ -153,16 +151,12 @@ namespace UnityEngine
 
     public sealed class HeaderAttribute : PropertyAttribute
     {
-        public readonly string header;
-
-        public HeaderAttribute(string header) { this.header = header; }
+        public HeaderAttribute(string header) { }
     }
 
     public sealed class SpaceAttribute : PropertyAttribute
     {
-        public readonly float height;
-
-        public SpaceAttribute(float height) { this.height = height; }
+        public SpaceAttribute(float height) { }
     }
 
     public sealed class HideInInspector : Attribute { }

@@ -139,9 +139,8 @@ namespace UnityEngine
         static void Enviar(Collider a, Collider otro, bool entrada)
         {
             if (a.gameObject.destruido) return;
-            foreach (MonoBehaviour m in a.gameObject.components.OfType<MonoBehaviour>().ToList())
+            foreach (MonoBehaviour m in a.gameObject.components.OfType<MonoBehaviour>().Where(m => m.despierto).ToList())
             {
-                if (!m.despierto) m.Enlazar_Mensajes();
                 (entrada ? m.onTriggerEnter : m.onTriggerExit)?.Invoke(otro);
             }
         }

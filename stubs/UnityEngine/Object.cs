@@ -125,11 +125,6 @@ namespace UnityEngine
             if (typeof(T) == typeof(GameObject)) return todos.Cast<T>().ToArray();
             return todos.SelectMany(g => g.components).OfType<T>().ToArray();
         }
-
-        public override string ToString()
-        {
-            return name;
-        }
     }
 
     public sealed class GameObject : Object
@@ -137,8 +132,6 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool asset, destruido;
         bool activo = true;
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name, params Type[] components)
         {
