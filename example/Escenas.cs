@@ -280,11 +280,13 @@ public static class Escenas
         var gondolas = new List<Gondolas_Class>();
         var estados = new List<Script_Estados_Vagon>();
         var camaras_vagon = new List<Camera_Vagon_Class>();
+        var camaras_raton = new List<GameObject>();
         for (int k = 1; k <= 2; k++)
         {
             GameObject coche = Objeto_Fun("Vagon_" + k, t, 0, 0, -8 * (k - 1));
             coche.AddComponent<Animator>();
             estados.Add(coche.AddComponent<Script_Estados_Vagon>());
+            estados[k - 1].Camera_Number = k - 1;
             Transform nivel = coche.transform;
             foreach (string parte in new[] { "Raton", "ControlRuedasTaseras", "Pista_", "Carro_", "Chasis_", "Giro_", "Rotula_", "Plataforma_", "Arnes_" })
             {
@@ -305,6 +307,7 @@ public static class Escenas
                 }
                 if (parte == "Plataforma_")
                 {
+                    camaras_raton.Add(Objeto_Fun("Camara_Raton_" + k, nivel, 0, 1.5f, -1));
                     camaras_vagon.Add(new Camera_Vagon_Class { Camera_Vagon = new[] { Objeto_Fun("Camara_Vagon_" + k + "_0", nivel, 0, 1, 0), Objeto_Fun("Camara_Vagon_" + k + "_1", nivel, 0, 2, -3) } });
                 }
             }
@@ -331,7 +334,7 @@ public static class Escenas
         camara.AddComponent<Camera>();
         var camaras = camara.AddComponent<Script_Camera_Wild_Mouse>();
         camaras.Camaras = Enumerable.Range(0, 6).Select(i => Objeto_Fun("Camara_WM_" + i, null, 10 * i - 25, 8, -20)).ToArray();
-        camaras.Camaras_Raton = Enumerable.Range(0, 3).Select(i => Objeto_Fun("Camara_Raton_" + i, null, 15, 5, 10 * i)).ToArray();
+        camaras.Camaras_Raton = camaras_raton.ToArray();
         camaras.Vagon = estados.ToArray();
         camaras.Camera_Vagon = camaras_vagon.ToArray();
         camaras.Camera_Padre_Central = padre;

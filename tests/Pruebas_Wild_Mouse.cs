@@ -181,9 +181,9 @@ public class Pruebas_Wild_Mouse
         Raton_Fun();
         var estados = Ayuda.Script_Fun<Script_Estados_Vagon>("Vagon_1");
         estados.Situacion_Fun(7);
-        estados.Camera_Number_Fun(2);
+        estados.Camera_Number_Fun(1);
         Assert.Equal(7, estados.Estado);
-        Assert.Equal(2, estados.Camera_Number);
+        Assert.Equal(1, estados.Camera_Number);
         estados.Humo();
         Engine.Frame();
         Assert.True(Ayuda.Script_Fun<ParticleSystem>("Humo").isPlaying);
@@ -216,10 +216,12 @@ public class Pruebas_Wild_Mouse
         Assert.Equal("Camara_Vagon_2_0", camaras.transform.parent.name);
         Assert.False(Ayuda.Activo_Fun("Camara_WM_Seleccion_3"));
 
-        Ayuda.Script_Fun<Script_Estados_Vagon>("Vagon_2").Camera_Number_Fun(2);
         camaras.Cinematic_Camera_Boton();
         Engine.Frame();
         Assert.Equal("Camara_Raton_2", camaras.transform.parent.name);
+        Ayuda.Objeto_Fun("Vagon_2").transform.position = new Vector3(5, 0, -8);
+        Engine.Frame();
+        Assert.Equal(Ayuda.Objeto_Fun("Camara_Raton_2").transform.position, camaras.transform.position);
         Vector3 vista = Ayuda.Objeto_Fun("Mira_Raton").transform.InverseTransformPoint(Ayuda.Objeto_Fun("Vagon_2").transform.position);
         Assert.True(vista.z > 0 && System.Math.Abs(vista.x) < 1e-3 && System.Math.Abs(vista.y) < 1e-3);
 
