@@ -16,7 +16,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> objetos = new List<GameObject>();
         static readonly List<Corrutina> corrutinas = new List<Corrutina>();
         static readonly List<GameObject> por_destruir = new List<GameObject>();
-        static HashSet<(Collider, Collider)> contactos = new HashSet<(Collider, Collider)>();
+        static List<(Collider, Collider)> contactos = new List<(Collider, Collider)>();
         internal static readonly HashSet<string> botones = new HashSet<string>();
         static readonly HashSet<string> botones_pulsados = new HashSet<string>();
         internal static double tiempo;
@@ -105,12 +105,13 @@ namespace UnityEngine
             return Objetos_Activos().SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
         }
 
-        // OnTriggerEnter when two colliders come to overlap, OnTriggerExit when they part, to the scripts of both objects.
+        // OnTriggerEnter when two colliders come to overlap, OnTriggerExit when they part, to the scripts of both objects,
+        // in the order the colliders were made.
         static void Fisica()
         {
             var esferas = Objetos_Activos().SelectMany(g => g.components).OfType<SphereCollider>()
                 .Where(c => c.enabled).Select(c => (c, c.transform.position)).ToList();
-            var ahora = new HashSet<(Collider, Collider)>();
+            var ahora = new List<(Collider, Collider)>();
             for (int i = 0; i < esferas.Count; i++)
             {
                 for (int j = i + 1; j < esferas.Count; j++)
