@@ -45,7 +45,7 @@ public static class Programa
         return 0;
     }
 
-    public static string Comando_Fun(string[] partes)
+    static string Comando_Fun(string[] partes)
     {
         switch (partes[0])
         {
