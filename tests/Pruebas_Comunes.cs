@@ -110,7 +110,7 @@ public class Pruebas_Comunes
     [Fact]
     public void Dia_Y_Noche_Automaticos_Cada_300_Segundos_Fun()
     {
-        Script_FX fx = FX_Fun();
+        FX_Fun();
         Ayuda.Esperar_Fun(299);
         Assert.True(Ayuda.Activo_Fun("Sol"));
         Ayuda.Esperar_Fun(2);

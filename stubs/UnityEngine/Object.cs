@@ -16,7 +16,6 @@ namespace UnityEngine
         public static void Destroy(Object obj)
         {
             if (obj is GameObject go) Engine.Destroy(go);
-            else if (obj is Component c) c.gameObject.components.Remove(c);
         }
 
         // Clones the hierarchy with its components and field values; references inside the original point at the clone's own parts.
