@@ -22,6 +22,7 @@ namespace UnityEngine
         internal static double tiempo;
         static bool en_frame;
         internal static string escena_pendiente;
+        static readonly HashSet<(MonoBehaviour, string, Type, string)> errores = new HashSet<(MonoBehaviour, string, Type, string)>();
 
         class Corrutina
         {
@@ -60,15 +61,15 @@ namespace UnityEngine
                 foreach (MonoBehaviour m in activos.Where(m => !m.despierto))
                 {
                     m.Enlazar_Mensajes();
-                    m.awake?.Invoke();
+                    Llamar(m, "Awake", m.awake);
                 }
                 foreach (MonoBehaviour m in activos.Where(m => m.enabled && !m.iniciado))
                 {
                     m.iniciado = true;
-                    m.start?.Invoke();
+                    Llamar(m, "Start", m.start);
                 }
                 Fisica();
-                foreach (MonoBehaviour m in activos) if (Vivo(m)) m.update?.Invoke();
+                foreach (MonoBehaviour m in activos) if (Vivo(m)) Llamar(m, "Update", m.update);
                 foreach (NavMeshAgent a in Objetos_Activos().SelectMany(g => g.components).OfType<NavMeshAgent>().ToList())
                 {
                     if (a.enabled) a.Mover(Paso);
@@ -77,9 +78,9 @@ namespace UnityEngine
                 {
                     if (!corrutinas.Contains(c)) continue;
                     if (!c.Dueno.gameObject.activeInHierarchy) corrutinas.Remove(c);
-                    else if (tiempo >= c.Hasta - 1e-4) Avanzar(c);
+                    else if (tiempo >= c.Hasta - 1e-4 && !Llamar(c.Dueno, "Coroutine", () => Avanzar(c))) corrutinas.Remove(c);
                 }
-                foreach (MonoBehaviour m in activos) if (Vivo(m)) m.lateUpdate?.Invoke();
+                foreach (MonoBehaviour m in activos) if (Vivo(m)) Llamar(m, "LateUpdate", m.lateUpdate);
             }
             finally
             {
@@ -88,6 +89,21 @@ namespace UnityEngine
             foreach (GameObject go in por_destruir.ToList()) Destroy(go);
             por_destruir.Clear();
             if (escena_pendiente != null) SceneManager.LoadScene(escena_pendiente);
+        }
+
+        // As in Unity, a script's message that throws is written to the console, once for repeats, and the loop goes on.
+        static bool Llamar(MonoBehaviour m, string mensaje, Action accion)
+        {
+            try
+            {
+                accion?.Invoke();
+                return true;
+            }
+            catch (Exception e)
+            {
+                if (errores.Add((m, mensaje, e.GetType(), e.Message))) Console.Error.WriteLine(e.GetType().Name + ": " + e.Message + " (" + m.GetType().Name + "." + mensaje + ")");
+                return false;
+            }
         }
 
         static bool Vivo(MonoBehaviour m)
@@ -142,7 +158,8 @@ namespace UnityEngine
             if (a.gameObject.destruido) return;
             foreach (MonoBehaviour m in a.gameObject.components.OfType<MonoBehaviour>().Where(m => m.despierto).ToList())
             {
-                (entrada ? m.onTriggerEnter : m.onTriggerExit)?.Invoke(otro);
+                Action<Collider> mensaje = entrada ? m.onTriggerEnter : m.onTriggerExit;
+                if (mensaje != null) Llamar(m, entrada ? "OnTriggerEnter" : "OnTriggerExit", () => mensaje(otro));
             }
         }
 
@@ -192,6 +209,7 @@ namespace UnityEngine
             corrutinas.Clear();
             contactos.Clear();
             por_destruir.Clear();
+            errores.Clear();
         }
 
         internal static bool En_Frame { get { return en_frame; } }
