@@ -68,13 +68,16 @@ public class Pruebas_Comunes
     public void Efectos_De_Dia_Focos_Sombras_Y_Sonido_Fun()
     {
         Script_FX fx = FX_Fun();
-        fx.Dia_Auto_Boton(false);
         fx.Dia_Boton();
-        Engine.Frame();
+        Ayuda.Esperar_Fun(0.1f);
         Assert.False(Ayuda.Activo_Fun("Sol"));
         Assert.True(Ayuda.Activo_Fun("Farola_0"));
         Assert.True(Ayuda.Activo_Fun("Icono_Luna"));
         Assert.Equal("Cielo_Noche", RenderSettings.skybox.name);
+        // El botón automático devuelve el día de su ciclo
+        fx.Dia_Auto_Boton(true);
+        Ayuda.Esperar_Fun(0.1f);
+        Assert.True(Ayuda.Activo_Fun("Sol"));
 
         Light foco = Ayuda.Script_Fun<Light>("Foco_0");
         fx.Focos_Boton();

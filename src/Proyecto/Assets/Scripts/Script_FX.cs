@@ -67,6 +67,7 @@ public class Script_FX : MonoBehaviour
 	public void Dia_Boton()
 	{
 		Sola_Auto_Boton_Var.SetActive(false);
+		Dia_Noche = false;
 		Dia = !Dia;
 		if(Dia == true)
 		{
