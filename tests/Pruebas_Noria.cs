@@ -75,7 +75,7 @@ public class Pruebas_Noria
         Transform motor = rueda.Mecanismo[0].Mecanismo;
         noria.Velocidad_Button_Fun(2);
         Ayuda.Esperar_Fun(1);
-        Assert.InRange(rueda.Velocidad_Actual, 0.8f, 1f);
+        Assert.InRange(rueda.Velocidad_Actual, 0.9f, 1.1f);
         Ayuda.Esperar_Fun(2);
         Assert.Equal(2f, rueda.Velocidad_Actual);
         Assert.True(rueda.transform.localRotation.x > 0);

@@ -140,7 +140,7 @@ public class Script_Rotacion : MonoBehaviour
     {
         if(Velocidad_Deseada_Procesada > Velocidad_Actual)
         {
-            for(float i = Velocidad_Actual;i < Velocidad_Deseada_Procesada;)
+            for(float i = Velocidad_Actual + Aceleracion;i < Velocidad_Deseada_Procesada;)
             {
                 if(Velocidad_Deseada_Procesada < Velocidad_Actual)
                 {

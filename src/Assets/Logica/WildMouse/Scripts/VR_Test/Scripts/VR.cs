@@ -150,7 +150,7 @@ public class VR : MonoBehaviour
     {
         if (Velocidad_Deseada_Procesada > Velocidad_Actual)
         {
-            for (float i = Velocidad_Actual; i < Velocidad_Deseada_Procesada; i += 0.025f)
+            for (float i = Velocidad_Actual + 0.025f; i < Velocidad_Deseada_Procesada; i += 0.025f)
             {
                 if (Velocidad_Deseada_Procesada < Velocidad_Actual) { break; }
                 Velocidad_Actual = i;
