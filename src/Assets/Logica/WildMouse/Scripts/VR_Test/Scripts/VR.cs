@@ -96,6 +96,9 @@ public class VR : MonoBehaviour
     {
         // Estado de la capa:
         Animator_Var.SetBool("Capa", Capa);
+        Animator_Var.SetBool("Arneses", !Arneses);
+        Animator_Entrada_Var.SetBool("Bool", Entrada);
+        Animator_Entrada_Nav_Var.SetBool("Bool", Entrada);
 
         // Inputs:
         if (Input.GetButtonDown("Fire1")) { Velocidad_Deseada = 2.5f; }
