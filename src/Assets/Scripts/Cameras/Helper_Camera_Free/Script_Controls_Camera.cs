@@ -93,7 +93,7 @@ public class Script_Controls_Camera : MonoBehaviour
 
     void Movement_Vertical_Fun(Vector3 Direction)
     {
-        Camera.Translate(Direction * Movement_Speed * Time.deltaTime);
+        Camera.localPosition += Direction * Movement_Speed * Time.deltaTime;
     }
 
     void Camera_Rotation_Fun()
