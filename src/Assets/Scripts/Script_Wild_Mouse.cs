@@ -231,7 +231,7 @@ public class Script_Wild_Mouse : MonoBehaviour
 			if(i.Script_Estados.Estado == 12)
 			{
 				i.Paseados = false;
-				i.Estacion_PreDescarga = true; ;
+				i.Estacion_PreDescarga = true;
 
 			}
 			else

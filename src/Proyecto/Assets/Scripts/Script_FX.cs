@@ -327,8 +327,7 @@ public class Script_FX : MonoBehaviour
 	{
 		foreach(Color x in Colores_Focos)
 		{
-		    int indice = System.Array.IndexOf(Colores_Focos, x);
-		    Colores_Focos_Indice = indice;
+		    Colores_Focos_Indice = System.Array.IndexOf(Colores_Focos, x);
 			yield return new WaitForSeconds(1);
 		}
 		StartCoroutine(Foco_Color_Auto_Fun());
